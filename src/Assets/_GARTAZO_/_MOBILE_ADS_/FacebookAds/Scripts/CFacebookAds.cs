@@ -1,0 +1,6 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Facebook.Unity;
+
+public class CFacebookAds {
+}
