@@ -321,6 +321,7 @@ namespace UnityEngine
     public class BoxCollider2D : Behaviour
     {
         public Vector2 size = new Vector2(1, 1);
+        public Vector2 offset;
     }
 
     // The stand-in's own entry (not a Unity name): scenes and assets, the frame loop, the mouse, a reset.
@@ -434,7 +435,7 @@ namespace UnityEngine
             {
                 BoxCollider2D oCol = o.GetComponent<BoxCollider2D>();
                 if (!oCol || !oCol.enabled || !o.activeInHierarchy) continue;
-                Vector3 p = o.transform.position, s = o.transform.lossyScale;
+                Vector3 s = o.transform.lossyScale, p = o.transform.position + new Vector3(oCol.offset.x * s.x, oCol.offset.y * s.y, 0);
                 float fW = Math.Abs(oCol.size.x * s.x) / 2, fH = Math.Abs(oCol.size.y * s.y) / 2;
                 if (Math.Abs(Input.s_oMouse.x - p.x) <= fW && Math.Abs(Input.s_oMouse.y - p.y) <= fH && p.z < fZ)
                 {
@@ -484,8 +485,8 @@ namespace UnityEngine
         static void destroyNow(Object o)
         {
             Component c = o as Component;
-            if (c != null && !(c is Transform)) { c._bDestroyed = true; c.gameObject._aComponents.Remove(c); return; }
-            GameObject g = c != null ? c.gameObject : (GameObject)o;
+            if (c is Component && !(c is Transform)) { c._bDestroyed = true; c.gameObject._aComponents.Remove(c); return; }
+            GameObject g = c is Component ? c.gameObject : (GameObject)o;
             if (g._bDestroyed) return;
             g.transform.SetParent(null);
             destroyTree(g);
