@@ -430,7 +430,7 @@ public class CGame : MonoBehaviour {
 			_aCurRank[oCard[0].getSuit()]--;
 		}
 		if (_aGridMatrix[0, _oStartLogicCardPos.col].status == (int)kCellStatus.EMPTY){
-			_aSnapKing[_oStartLogicCardPos.col] = new Rect(_aCardStartPos[_oStartLogicCardPos.col].x-0.43f, _aCardStartPos[_oStartLogicCardPos.col].y-0.67f, 0.86f, 1.34f);
+			_aSnapKing[_oStartLogicCardPos.col] = new Rect(_aCardStartPos[_oStartLogicCardPos.col].x-0.43f, _aCardStartPos[_oStartLogicCardPos.col].y+0.67f, 0.86f, 1.34f);
 		}
 		_checkBoard(oCard);
 		_aSnapKing[iSnapValue] = new Rect();
@@ -543,7 +543,7 @@ public class CGame : MonoBehaviour {
 				}
 			}
 			if (_aGridMatrix[0, iCont].status == (int)kCellStatus.EMPTY){
-				_aSnapKing[iCont] = new Rect(_aCardStartPos[iCont].x-0.43f, _aCardStartPos[iCont].y-0.67f, 0.86f, 1.34f);
+				_aSnapKing[iCont] = new Rect(_aCardStartPos[iCont].x-0.43f, _aCardStartPos[iCont].y+0.67f, 0.86f, 1.34f);
 			}
 		}
 	}
