@@ -61,4 +61,18 @@ public class FreecellTests
         Assert.True(at(oScene.get("card_23"), 8.49f, 4.31f));
         Assert.Equal("6", oScene.text("moves"));
     }
+
+    [Fact]
+    public void aLoneCardMovedPastAnEmptyColumnLandsOnItsTarget()
+    {
+        // seed 3: after these moves the seventh column is empty and the 2 of spades stands alone in the sixth
+        CScene oScene = CScene.play(3, "freecell", "drag 9.49 4.76 12.94 4.65", "drag 9.49 5.01 5.49 4.26", "drag 9.49 5.26 3.04 6.01",
+            "drag 9.49 5.51 11.49 4.51", "drag 8.49 4.76 3.04 4.65", "drag 9.49 6.01 8.49 4.76", "drag 10.49 4.76 3.04 3.30",
+            "drag 10.49 5.01 7.49 4.26", "drag 10.49 5.26 8.49 4.26", "drag 10.49 5.51 12.94 3.30", "drag 10.49 5.76 3.04 1.93",
+            "drag 10.49 6.01 5.49 4.01", "drag 11.49 4.51 9.49 6.01");
+        Assert.Empty(oScene.cards().Where(e => CScene.near(e.fX, 10.49f)));
+        oScene = CScene.run("drag 9.49 6.01 11.49 4.51");
+        Assert.True(at(oScene.get("card_14"), 11.49f, 4.06f));
+        Assert.Empty(oScene.cards().Where(e => CScene.near(e.fX, 10.49f) || CScene.near(e.fX, 9.49f)));
+    }
 }

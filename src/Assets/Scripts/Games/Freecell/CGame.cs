@@ -369,8 +369,8 @@ public class CGame : MonoBehaviour {
 
                         break;
 
-                    }else if(j==0 && _aGridMatrix[0, i].status == 0){
-                        aGridRect.Add(new Rect(_aCardStartPos[i].x, _aCardStartPos[i].y, 0.76f, 1.16f));
+                    }else if(j==0){
+                        aGridRect.Add(_aGridMatrix[0, i].status == 0 ? new Rect(_aCardStartPos[i].x, _aCardStartPos[i].y, 0.76f, 1.16f) : new Rect());
                         aLastCard.Add(null);
                         count++;
                     }
