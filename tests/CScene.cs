@@ -13,9 +13,10 @@ public class CScene
 
     public List<CEntry> aEntry = new List<CEntry>();
 
-    // starts the host with a seed and runs the commands; returns the scene after them
+    // starts the host in English with a seed and runs the commands; returns the scene after them
     public static CScene play(int iSeed, params string[] aCommand)
     {
+        System.Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
         CHost.start(iSeed);
         return run(aCommand);
     }

@@ -90,6 +90,7 @@ public class WinTests
     static void assertEnd(CScene oScene, string szScore, string szLeaderboard, string[] aAchievement, string szModeScene)
     {
         Assert.Equal(new[] { "YOU WIN!", szScore }, oScene.aEntry.Where(e => e.szName == "Text").Select(e => e.szWhat.Trim('"')));
+        Assert.Equal(0, CEngine.s_iExceptions);
         Assert.Equal(int.Parse(szScore), CLeaderboardManager.s_oLeaderboardManager.aBestScore[szLeaderboard]);
         Assert.Equal(aAchievement, CAchievementsManager.s_oAchievementsManager.aReported.Skip(CAchievementsManager.s_oAchievementsManager.aReported.Count - 2));
         int iAsked = CAdsManager.s_oAdsManager.iInterstitialAsked;
