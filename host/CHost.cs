@@ -145,13 +145,15 @@ public static class CHost
         node("Main Camera", null, BOARD_W / 2, BOARD_H / 2, -10).AddComponent<Camera>();
     }
 
-    // a panel over the board: general_panel in the middle, blackscreen behind it, blockpanel in front
-    private static GameObject panel(string szName, bool bBlackScreenBlocks)
+    // a panel over the board: general_panel in the middle, blackscreen behind it, blockpanel in front;
+    // a click reaches the panel itself where bClickable, else the blackscreen stops it
+    private static GameObject panel(string szName, bool bClickable)
     {
         GameObject oPanel = node(szName, null, 0, 0, -5);
         GameObject oBlack = node("blackscreen", oPanel, BOARD_W / 2, BOARD_H / 2, 0.5f);
         oBlack.AddComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
-        if (bBlackScreenBlocks) collider(oBlack, BOARD_W, BOARD_H);
+        if (bClickable) collider(oPanel, BOARD_W, BOARD_H).GetComponent<BoxCollider2D>().offset = new Vector2(BOARD_W / 2, BOARD_H / 2);
+        else collider(oBlack, BOARD_W, BOARD_H);
         collider(node("blockpanel", oPanel, BOARD_W / 2, BOARD_H / 2, -1), BOARD_W, BOARD_H).SetActive(false);
         node("general_panel", oPanel, BOARD_W / 2, BOARD_H / 2, 0).AddComponent<SpriteRenderer>();
         return oPanel;
@@ -159,10 +161,7 @@ public static class CHost
 
     private static GameObject creditsPanel()
     {
-        GameObject oPanel = panel("CreditsPanel", false);
-        BoxCollider2D oCollider = oPanel.AddComponent<BoxCollider2D>();
-        oCollider.size = new Vector2(BOARD_W, BOARD_H);
-        oCollider.offset = new Vector2(BOARD_W / 2, BOARD_H / 2);
+        GameObject oPanel = panel("CreditsPanel", true);
         GameObject oGeneral = oPanel.transform.Find("general_panel").gameObject;
         text("Text", node("text_title", oGeneral, 0, 1.5f, 0), 0, 0, "CREDITS");
         text("Text", node("text_expl", oGeneral, 0, 0, 0), 0, 0, "www.gartazo.com");
@@ -173,10 +172,7 @@ public static class CHost
 
     private static GameObject endPanel<T>() where T : Component, new()
     {
-        GameObject oPanel = panel("EndPanel", false);
-        BoxCollider2D oCollider = oPanel.AddComponent<BoxCollider2D>();
-        oCollider.size = new Vector2(BOARD_W, BOARD_H);
-        oCollider.offset = new Vector2(BOARD_W / 2, BOARD_H / 2);
+        GameObject oPanel = panel("EndPanel", true);
         GameObject oGeneral = oPanel.transform.Find("general_panel").gameObject;
         text("Text", node("title", oGeneral, 0, 1.5f, 0), 0, 0, "");
         text("Text", node("text", node("Score", oGeneral, 0, 0, 0), 0, 0, 0), 0, 0, "");
@@ -186,7 +182,7 @@ public static class CHost
 
     private static GameObject confirmPanel()
     {
-        GameObject oPanel = panel("ConfirmPanel", true);
+        GameObject oPanel = panel("ConfirmPanel", false);
         GameObject oGeneral = oPanel.transform.Find("general_panel").gameObject;
         text("Text", node("text_title", oGeneral, 0, 1.5f, 0), 0, 0, "");
         text("Text", node("text_expl", oGeneral, 0, 0.5f, 0), 0, 0, "");
