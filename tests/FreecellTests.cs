@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class FreecellTests
@@ -74,5 +75,16 @@ public class FreecellTests
         oScene = CScene.run("drag 9.49 6.01 11.49 4.51");
         Assert.True(at(oScene.get("card_14"), 11.49f, 4.06f));
         Assert.Empty(oScene.cards().Where(e => CScene.near(e.fX, 10.49f) || CScene.near(e.fX, 9.49f)));
+    }
+
+    [Fact]
+    public void aCardGivenAnotherIdentityShowsItsFaceAndColour()
+    {
+        CScene.play(1, "freecell");
+        freecell.CCard oCard = freecell.CGame.s_oGame.transform.Find("Board").Find("CardContainer").Find("card_0").GetComponent<freecell.CCard>();
+        oCard.changeInfo("13", 1, 1);
+        oCard.instantShow();
+        Assert.Equal("13", oCard.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("black", oCard.getColor());
     }
 }

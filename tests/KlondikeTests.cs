@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class KlondikeTests
@@ -5,6 +6,22 @@ public class KlondikeTests
     // seed 1: card_0 (ace of hearts) lies on top of the fourth column, card_2 (3 of hearts) alone in the first,
     // card_42 (4 of clubs) on top of the sixth; the stock turns card_21 (9 of spades) first, card_38 (king of diamonds) sixth
     const float STOCK_X = 3.12f, STOCK_Y = 5.37f;
+
+    // seed 1, normal: moves that play 22 of the 24 stock cards and turn the stock through, leaving card_34 (9 of
+    // diamonds) and card_4 (5 of hearts); "X1 Y1 X2 Y2" is a drag
+    const string NORMAL_SEED_1_TWO_LEFT =
+        "6.24 5.38 11.79 4.83;9.57 5.16 12.90 4.72;7.35 5.27 9.57 5.38;click 3.12 5.37;4.63 5.17 7.35 5.38;" +
+        "12.90 5.26 7.35 5.66;10.68 4.94 12.90 4.83;4.43 5.27 8.46 5.16;4.23 5.37 8.46 4.90;9.57 5.92 8.46 5.18;" +
+        "click 3.12 5.37;4.63 5.17 6.24 5.38;click 3.12 5.37;click 3.12 5.37;click 3.12 5.37;" +
+        "click 3.12 5.37;click 3.12 5.37;4.63 5.17 11.79 4.57;click 3.12 5.37;4.43 5.27 12.90 4.57;" +
+        "4.23 5.37 9.57 5.38;click 3.12 5.37;4.63 5.17 8.46 4.12;4.43 5.27 9.57 5.38;click 3.12 5.37;" +
+        "click 3.12 5.37;4.63 5.17 4.23 3.15;4.43 5.27 8.46 3.86;10.68 5.05 8.46 3.60;10.68 5.16 7.35 4.60;" +
+        "12.90 5.37 10.68 5.81;click 3.12 5.37;click 3.12 5.37;click 3.12 5.37;click 3.12 5.37;" +
+        "click 3.12 5.37;4.63 5.17 3.12 3.15;click 3.12 5.37;4.63 5.17 9.57 5.12;click 3.12 5.37;" +
+        "click 3.12 5.37;4.63 5.17 9.57 4.86;4.43 5.27 4.23 3.15;12.90 4.94 4.23 3.15;12.90 5.05 3.12 1.58;" +
+        "12.90 5.16 6.24 5.38;4.23 5.37 9.57 4.60;click 3.12 5.37;4.63 5.17 9.57 4.34;7.35 5.92 9.57 4.62;" +
+        "4.43 5.27 7.35 5.38;4.23 5.37 6.24 5.12;10.68 5.81 6.24 5.40;click 3.12 5.37;4.63 5.17 10.68 5.38;" +
+        "4.43 5.27 6.24 3.82;click 3.12 5.37";
 
     [Fact]
     public void easyGame_dealsTurnsMovesAndScores()
@@ -66,5 +83,31 @@ public class KlondikeTests
         Assert.Equal("SCORE 15", oScene.text("score"));
         oScene = CScene.run("wait 2");
         Assert.Equal("SCORE 7", oScene.text("score"));
+    }
+
+    [Fact]
+    public void normalGame_theLastTwoStockCardsTurnAgainAndBothPlay()
+    {
+        CScene.play(1, "klondike normal");
+        foreach (string szMove in NORMAL_SEED_1_TWO_LEFT.Split(';')) CHost.command(szMove.StartsWith("click") ? szMove : "drag " + szMove);
+        CScene oScene = CScene.run("click 3.12 5.37");
+        Assert.Equal("34", oScene.get("card_34").szWhat);
+        Assert.Equal("4", oScene.get("card_4").szWhat);
+
+        // the last turned (card_34) plays first, then the other
+        oScene = CScene.run("drag 4.43 5.27 10.68 5.12", "drag 4.23 5.37 6.24 3.56");
+        Assert.True(CScene.near(10.68f, oScene.get("card_34").fX) && CScene.near(4.86f, oScene.get("card_34").fY));
+        Assert.True(CScene.near(6.24f, oScene.get("card_4").fX) && CScene.near(3.30f, oScene.get("card_4").fY));
+    }
+
+    [Fact]
+    public void aCardGivenAnotherIdentityShowsItsFaceAndColour()
+    {
+        CScene.play(1, "klondike easy");
+        klondike.CCard oCard = klondike.CGame.s_oGame.transform.Find("Board").Find("CardContainer").Find("card_2").GetComponent<klondike.CCard>();
+        oCard.changeInfo("13", 1, 1);
+        oCard.instantShow();
+        Assert.Equal("13", oCard.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("black", oCard.getColor());
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class SpiderTests
@@ -76,5 +77,16 @@ public class SpiderTests
         Assert.Equal(13, oScene.at(13.02f, 5.48f).Count);
         Assert.Equal("SCORE 584", oScene.text("score"));
         Assert.Equal("16", oScene.text("moves"));
+    }
+
+    [Fact]
+    public void aCardGivenAnotherIdentityShowsItsFaceAndColour()
+    {
+        CScene.play(1, "spider 0");
+        spider.CCard oCard = spider.CGame.s_oGame.transform.Find("Board").Find("CardContainer").Find("card_13").GetComponent<spider.CCard>();
+        oCard.changeInfo("0", 1, 0);
+        oCard.instantShow();
+        Assert.Equal("0", oCard.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("red", oCard.getColor());
     }
 }

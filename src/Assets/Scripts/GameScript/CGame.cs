@@ -591,6 +591,7 @@ public class CGame : MonoBehaviour {
 			return;
 		}
 
+		bool bRecycled = _iDeck3Cont < 0;
 		if (_iDeck3Cont < 0){
 			_iDepth = 0f;
 			for (int i = 0; i < _aDeckCard.Count; i++){
@@ -607,12 +608,12 @@ public class CGame : MonoBehaviour {
 			// depuracao do array pra facilitar o trabalho;
 			_aCardDeck3Index.Sort();
 		}
-		if(_aDeckCard.Count < 3 && _aCardDeck3Index.Count - 1 == 0)
+		if(!bRecycled && _aDeckCard.Count < 3 && _aCardDeck3Index.Count - 1 == 0)
 			return;
 
 		_iTurnCardCont = _aCardDeck3Index[_iDeck3Cont]-2;
 		if(_aDeckCard.Count < 3){
-			_iTurnCardCont = _aCardDeck3Index[_iDeck3Cont];
+			_iTurnCardCont = 0;
 		}
 		_bBlock = true;
 		if (_iDeck3Cont == _aCardDeck3Index.Count-1){

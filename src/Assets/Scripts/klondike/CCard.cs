@@ -98,6 +98,8 @@ namespace klondike
             _szFotogram = szFotogram;
             _iRank = iRank;
             _iSuit = iSuit;
+            _szColor = (_iSuit == 0 || _iSuit == 2) ? "red" : "black";
+            _oCardFace = CCardSpritesheet.getCardSprite(szFotogram);
         }
 
         public void instantShow()// Sovrascrivo il dorso

@@ -76,6 +76,8 @@ namespace spider
             _szFotogram = szFotogram;
             _iRank = iRank;
             _iSuit = iSuit;
+            _szColor = (_iSuit == 0 || _iSuit == 2) ? "red" : "black";
+            _oCardFace = CCardSpritesheet.getCardSprite(szFotogram);
         }
 
         public void instantShow()

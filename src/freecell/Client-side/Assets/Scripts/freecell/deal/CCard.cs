@@ -75,6 +75,9 @@ namespace freecell {
             _szFotogram = szFotogram;
             _iRank = iRank;
             _iSuit = iSuit;
+            if (_iSuit == 0 || _iSuit == 2) _szColor = "red";
+            else _szColor = "black";
+            _oCardFace = freecell.CCardSpritesheet.getCardSprite(szFotogram);
         }
 
         public void instantShow() {
