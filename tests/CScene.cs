@@ -21,6 +21,12 @@ public class CScene
         return run(aCommand);
     }
 
+    // a line of moves, "X1 Y1 X2 Y2" a drag or "click X Y", separated by ';', as host commands
+    public static string[] moves(string szMoves)
+    {
+        return szMoves.TrimEnd(';').Split(';').Select(m => m.StartsWith("click") ? m : "drag " + m).ToArray();
+    }
+
     public static CScene run(params string[] aCommand)
     {
         foreach (string szCommand in aCommand) CHost.command(szCommand);

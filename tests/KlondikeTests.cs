@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -88,8 +89,7 @@ public class KlondikeTests
     [Fact]
     public void normalGame_theLastTwoStockCardsTurnAgainAndBothPlay()
     {
-        CScene.play(1, "klondike normal");
-        foreach (string szMove in NORMAL_SEED_1_TWO_LEFT.Split(';')) CHost.command(szMove.StartsWith("click") ? szMove : "drag " + szMove);
+        CScene.play(1, new[] { "klondike normal" }.Concat(CScene.moves(NORMAL_SEED_1_TWO_LEFT)).ToArray());
         CScene oScene = CScene.run("click 3.12 5.37");
         Assert.Equal("34", oScene.get("card_34").szWhat);
         Assert.Equal("4", oScene.get("card_4").szWhat);

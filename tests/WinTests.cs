@@ -81,8 +81,7 @@ public class WinTests
     static CScene win(int iSeed, string szGame, string szMoves)
     {
         CLeaderboardManager.s_oLeaderboardManager.aBestScore.Clear();
-        string[] aMove = szMoves.TrimEnd(';').Split(';').Select(m => m.StartsWith("click") ? m : "drag " + m).ToArray();
-        return CScene.play(iSeed, new[] { szGame }.Concat(aMove).ToArray());
+        return CScene.play(iSeed, new[] { szGame }.Concat(CScene.moves(szMoves)).ToArray());
     }
 
     // the end panel shows the title and the score, which went to the leaderboard with the two achievements;
