@@ -132,7 +132,7 @@ public class CGame : MonoBehaviour {
 	private void _calculateScore(CCard oCard, int iPoints){
 		updateScore(iPoints);
 		GameObject bonus_score = Instantiate(Resources.Load("prefab/bonus_score", typeof(GameObject)) as GameObject);
-		bonus_score.GetComponent<CBonusScore>().add(iPoints, (Vector2)oCard.transform.localPosition, CInterface.s_oInterface.getScorePos());
+		bonus_score.GetComponent<CBonusScore>().add(iPoints, oCard.transform.localPosition, CInterface.s_oInterface.getScorePos());
 	}
 
 

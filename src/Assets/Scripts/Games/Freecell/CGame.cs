@@ -145,7 +145,7 @@ public class CGame : MonoBehaviour {
             }
             
             for(int i=0; i<aNewDeck.Count; i++) {
-                GameObject oCard = (GameObject) Instantiate(Resources.Load ("prefab/Freecell/card",typeof(GameObject)) as GameObject);
+                GameObject oCard = Instantiate(Resources.Load ("prefab/Freecell/card",typeof(GameObject)) as GameObject);
                 
                 _aCard[i] = oCard.GetComponent<CCard>();
                 _aCard[i].init(new Vector3(_oStartDeckPos.x - (i/8)/100f, _oStartDeckPos.y + (i/8)/100f, -0.01f*i),
@@ -214,7 +214,7 @@ public class CGame : MonoBehaviour {
             
             if(oCard.checkType() == "freecell"){
                 CardInfo info = oCard.saveInfo();
-                CCard oStackCard = ((GameObject) Instantiate (Resources.Load ("prefab/Freecell/card",typeof(GameObject)) as GameObject)).GetComponent<CCard>();
+                CCard oStackCard = Instantiate (Resources.Load ("prefab/Freecell/card",typeof(GameObject)) as GameObject).GetComponent<CCard>();
                 oStackCard.init(new Vector3(_iCurPos.x, _iCurPos.y, -1), _oCardContainer, info.szFotogram, info.iRank, info.iSuit);
                 _aStackCard.Add(oStackCard);
                 _aStackCard[0].setType("freecell");
@@ -293,7 +293,7 @@ public class CGame : MonoBehaviour {
                 for (int i=0; i<iNumCardToPick; i++) {
                     aCopyCards.Add(_aGridMatrix[_oStartLogicCardPos.row+i, _oStartLogicCardPos.col].oCard.saveInfo());
 
-                    CCard oStackCard = ((GameObject) Instantiate (Resources.Load ("prefab/Freecell/card",typeof(GameObject)) as GameObject)).GetComponent<CCard>();
+                    CCard oStackCard = Instantiate (Resources.Load ("prefab/Freecell/card",typeof(GameObject)) as GameObject).GetComponent<CCard>();
                     oStackCard.init(new Vector3(_iCurPos.x, _iCurPos.y, -1), _oCardContainer, aCopyCards[i].szFotogram, aCopyCards[i].iRank, aCopyCards[i].iSuit);
                     _aStackCard.Add(oStackCard);
                     _aStackCard[i].setType("board");
@@ -304,7 +304,7 @@ public class CGame : MonoBehaviour {
 
             }else{  //suit
                 CardInfo info = oCard.saveInfo();
-                CCard oStackCard = ((GameObject) Instantiate (Resources.Load ("prefab/Freecell/card",typeof(GameObject)) as GameObject)).GetComponent<CCard>();
+                CCard oStackCard = Instantiate (Resources.Load ("prefab/Freecell/card",typeof(GameObject)) as GameObject).GetComponent<CCard>();
                 oStackCard.init(new Vector3(_iCurPos.x, _iCurPos.y, -1), _oCardContainer, info.szFotogram, info.iRank, info.iSuit);
                 _aStackCard.Add(oStackCard);
                 _aStackCard[0].setType("suit");
@@ -809,7 +809,7 @@ public class CGame : MonoBehaviour {
 	}
 	
 	private void gameOver(){
-            GameObject oGameOver = (GameObject) Instantiate (Resources.Load ("prefab/Freecell/EndPanel",typeof(GameObject)) as GameObject);
+            GameObject oGameOver = Instantiate (Resources.Load ("prefab/Freecell/EndPanel",typeof(GameObject)) as GameObject);
             oGameOver.GetComponent<CEndPanel>().show(_iScore);
 	}
 	
