@@ -110,7 +110,7 @@ public class CGame : MonoBehaviour {
 		_aGridMatrix = new CGridMatrixCell[19,7];
 		for (int i = 0; i < 19; i++){
 			for (int j = 0; j < 7; j++){
-			_aGridMatrix[i,j] = new CGridMatrixCell(0, null);
+			_aGridMatrix[i,j] = new CGridMatrixCell((int)kCellStatus.EMPTY, null);
 			}
 		}
 		_bTouchActive = false;
@@ -119,9 +119,9 @@ public class CGame : MonoBehaviour {
 		_oDeckArea = transform.Find ("Board").Find ("DeckClickArea").GetComponent<CClickArea>();
 		// adicionar eventListeners para os clickAreas;
 		if (settings.s_bEasyMode) {
-			_oDeckArea.addEventListener (0, _turnCard, new object[0]);
+			_oDeckArea.addEventListener (ctl_EventType.EVENT_RELEASE, _turnCard, new object[0]);
 		} else {
-			_oDeckArea.addEventListener (0, _turn3Card, new object[0]);
+			_oDeckArea.addEventListener (ctl_EventType.EVENT_RELEASE, _turn3Card, new object[0]);
 		}
 		// criacao e organizacao do deck;
 		_shuffleCard();

@@ -129,7 +129,7 @@ namespace spider {
             
             _oDeckArea = transform.Find("Board").Find("DeckClickArea").GetComponent<CClickArea>();
             _oDeckArea.transform.localPosition = _aDeckPos[0];
-            _oDeckArea.addEventListener(0, _turnDeck);
+            _oDeckArea.addEventListener(ctl_EventType.EVENT_RELEASE, _turnDeck);
             
             List<CardInfo> aDeckInfo = _initCards(settings.s_iDifficultyMode);
             
@@ -725,7 +725,7 @@ namespace spider {
         }
         
         private void _calculateScore(CCard oCard, int iPoints){
-            _iScore+=100*(settings.s_iDifficultyMode+1);
+            _iScore+=iPoints*(settings.s_iDifficultyMode+1);
 
             GameObject oScoreBonus = Instantiate ((Resources.Load("prefab/Spider/bonus_score", typeof(GameObject)))) as GameObject;
             oScoreBonus.GetComponent<CBonusScore>().add(iPoints*(settings.s_iDifficultyMode+1), oCard.transform.localPosition, CInterface.s_oInterface.getScorePos());
