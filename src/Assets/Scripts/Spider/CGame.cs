@@ -100,7 +100,7 @@ namespace spider {
             }
             
             //DECK CARDS POSITION
-            Vector2 iPosition = new Vector2(12.12f,1.5399998f);
+            Vector2 iPosition = new Vector2(12.12f,1.54f);
             _aDeckPos = new Vector3[5];
             for(int i=0; i<5;i++){
                 _aDeckPos[i].x = iPosition.x + (i* 0.22f) ;
