@@ -326,8 +326,6 @@ namespace spider {
                 }
             }
             
-            List<CardInfo> aCheckStack = new List<CardInfo>();
-            
             for(int i = 0; i<iSizeStack; i++){
                 _aStackCard.Add(_aGridMatrix[_oStartLogicCardPos.row+i, _oStartLogicCardPos.col].oCard);
                 

@@ -89,8 +89,7 @@ namespace klondike
 
         public CardInfo saveInfo()
         {
-            CardInfo oInfo = new CardInfo(_szFotogram, _iRank, _iSuit, _bValue);
-            return oInfo;
+            return new CardInfo(_szFotogram, _iRank, _iSuit, _bValue);
         }
 
         public void changeInfo(string szFotogram, int iRank, int iSuit)
