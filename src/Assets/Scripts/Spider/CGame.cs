@@ -205,7 +205,7 @@ namespace spider {
         }
 
         
-        private void _shuffleCard(List<CardInfo> aCardDeck, bool bDebug){
+        private void _shuffleCard(List<CardInfo> aCardDeck, bool bShuffle){
             List<CardInfo> aTmp = new List<CardInfo>();
             
             for(int i=0; i<aCardDeck.Count; i++){
@@ -221,7 +221,7 @@ namespace spider {
                 aTmp.RemoveAt( iRan );
             }
             
-            if(bDebug){
+            if(bShuffle){
                 for(int i = 0; i<aCardShuffle.Count; i++){
                     
                     GameObject oCard = Instantiate (Resources.Load("prefab/Spider/card", typeof(GameObject))) as GameObject ;
@@ -268,13 +268,13 @@ namespace spider {
             }
             
             //CARD ON DECK
-            CCard[] aCardNoSecond = new CCard[50];
+            CCard[] aCardOnDeck = new CCard[50];
             for(int i=54; i<_aCard.Length; i++){
-                aCardNoSecond[_aCard.Length -1 -i] = _aCard[_aCard.Length -1 -i];
+                aCardOnDeck[_aCard.Length -1 -i] = _aCard[_aCard.Length -1 -i];
             }
             
-            for( int i=0; i<aCardNoSecond.Length; i++){
-                _aDeckCard.Add(aCardNoSecond[i]);
+            for( int i=0; i<aCardOnDeck.Length; i++){
+                _aDeckCard.Add(aCardOnDeck[i]);
             }
         }
 
@@ -616,8 +616,8 @@ namespace spider {
             
             
             //LAST CARD POS
-            float fDelay = 0.2f;
-            float fDispTime =  0.1f;
+            float fDispTime = 0.2f;
+            float fDelay =  0.1f;
             float fDelayOffset = 0.1f;
             
             for(int i=0; i<10; i++) {            
@@ -625,9 +625,9 @@ namespace spider {
                 CCard oCard = _aDeckCard[_aDeckCard.Count - 1];
                 _aGridMatrix[aLastCardPos[i].oLogicPos.row, i].oCard = oCard;
                 _aGridMatrix[aLastCardPos[i].oLogicPos.row, i].status = 2;
-                oCard.moveDeckCard(aLastCardPos[i].oPos.x, aLastCardPos[i].oPos.y , fDelay, fDispTime, aLastCardPos[i].oPos.z);
+                oCard.moveDeckCard(aLastCardPos[i].oPos.x, aLastCardPos[i].oPos.y , fDispTime, fDelay, aLastCardPos[i].oPos.z);
                 
-                fDispTime += fDelayOffset;
+                fDelay += fDelayOffset;
                 
                 _aDeckCard.RemoveAt(_aDeckCard.Count-1);
             }

@@ -155,15 +155,15 @@ public class CGame : MonoBehaviour {
 	
 	//SET CARD IN START POSITIONS
 	private void _setBoard(){
-            float iTime = 0;
-            float iDelay = 0.1f;
-            float iTime2 = 0.1f;
+            float iDelay = 0;
+            float iDelayOffset = 0.1f;
+            float iTime = 0.1f;
             int top = _aCard.Length - 1;
             
             for(int i=0; i<52; i++){
-                _aCard[51-i].moveCard(_aCardStartPos[i].x, _aCardStartPos[i].y, iTime2, iTime);
+                _aCard[51-i].moveCard(_aCardStartPos[i].x, _aCardStartPos[i].y, iTime, iDelay);
                 _aCard[51-i].setType("board");
-                iTime += iDelay;
+                iDelay += iDelayOffset;
             }
 
             for (int i=0; i<7; i++) {
