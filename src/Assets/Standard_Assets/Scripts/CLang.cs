@@ -77,13 +77,11 @@ public static class CLang
 		string szLangDef = s_aLanguages[0];
 		for(int i=0;i<s_aLanguages.Length;i++)
 		{
-			s_aLanguages[i].ToString().ToLower();
 			if(szLang == s_aLanguages[i])
 			{
 				szLangDef = szLang;
 			}
 		}
-		szLangDef.ToString().ToLower();
 	    CMain.s_szLang = szLangDef;
         klondike.CLang.setLanguage(szLang);
         spider.CLang.setLanguage(szLang);
