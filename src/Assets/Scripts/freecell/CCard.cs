@@ -170,7 +170,7 @@ namespace freecell {
                     "position", new Vector3(iX, iY, iDepth),
                     "time", 0.15f,
                     "islocal", true,
-                    "easeOutCubic", "linear",
+                    "easetype", "easeOutCubic",
                     "oncompletetarget", gameObject,
                     "oncomplete", "_returnedFromBoard"
                 )
@@ -197,7 +197,7 @@ namespace freecell {
                     "time", iTime,
                     "delay", iDelay,
                     "islocal", true,
-                    "easeOutCubic", "linear",
+                    "easetype", "easeOutCubic",
                     "oncompletetarget", gameObject,
                     "oncomplete", "_movedFromDeck",
                     "oncompleteparams", iDestDepth

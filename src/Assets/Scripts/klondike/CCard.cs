@@ -223,7 +223,7 @@ namespace klondike
                 iTween.Hash("position", new Vector3(iX, iY, iDepth),
                 "time", 0.15f,
                 "islocal", true,
-                "easeOutCubic", "linear",
+                "easetype", "easeOutCubic",
                 "oncompletetarget", gameObject,
                 "oncomplete", "_returnedFromBoard")
                 );

@@ -150,7 +150,7 @@ namespace spider
 
         public void stackInPlace(float iX, float iY,float iDepth)
         {
-            iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(iX, iY, iDepth),"time", 0.15f, "islocal", true, "easeOutCubic", "linear", "oncompletetarget", this.gameObject,"oncomplete", "_returnedFromBoard"));
+            iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(iX, iY, iDepth),"time", 0.15f, "islocal", true, "easetype", "easeOutCubic", "oncompletetarget", this.gameObject,"oncomplete", "_returnedFromBoard"));
         }
 
         public void stackAndDeactive(float iX, float iY,float iTime)
@@ -161,7 +161,7 @@ namespace spider
         public void moveDeckCard(float iX, float iY, float iTime,float iDelay, float iDestDepth)
         {
 
-            iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(iX, iY, -1), "time", iTime, "delay", iDelay, "islocal", true, "easeOutCubic", "linear", "oncompletetarget", this.gameObject, "oncomplete", "_movedFromDeck", "oncompleteparams", iDestDepth));
+            iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(iX, iY, -1), "time", iTime, "delay", iDelay, "islocal", true, "easetype", "easeOutCubic", "oncompletetarget", this.gameObject, "oncomplete", "_movedFromDeck", "oncompleteparams", iDestDepth));
         }
 
         private void _movedFromDeck(float iDepth)
