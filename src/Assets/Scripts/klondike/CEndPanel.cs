@@ -22,6 +22,7 @@ namespace klondike
         private void Awake()
         {
             _oGeneralPanel = transform.Find("general_panel");
+            _pGeneralPanelPos = new Vector3(_oGeneralPanel.localPosition.x, -2.0f, _oGeneralPanel.localPosition.z);
             _oBlackScreen = transform.Find("blackscreen").gameObject;
             _oBlockPanel = transform.Find("blockpanel").gameObject;
 

@@ -21,6 +21,7 @@ namespace spider
         private void Awake()
         {
             _oGeneralPanel = this.transform.Find("general_panel");
+            _pGeneralPanelPos = new Vector3(_oGeneralPanel.localPosition.x, -2.0f, _oGeneralPanel.localPosition.z);
             _oBlackScreen = this.transform.Find("blackscreen").gameObject;
             _oBlockPanel = this.transform.Find("blockpanel").gameObject;
 
