@@ -403,6 +403,7 @@ public class CGame : MonoBehaviour {
 			_aDeckCard.RemoveAt(_iTurnCardCont);
 			if (!settings.s_bEasyMode){ _setActiveCard();_calculateScore(oCard[0], 10); }
 			else{  _calculateScore(oCard[0], 5);}
+			oCard[0].setPointValue(false);
 			_bBoardSnapped = true;
 		}
 		else if(oCard[0].checkType() == "board"){
