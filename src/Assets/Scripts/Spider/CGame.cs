@@ -508,7 +508,7 @@ namespace spider {
                 
                 float fStackOffset = (_iFullSuitCounter * 13 * 0.01f) + (_iCurIndexCardMovingToSuit * 0.01f);
                 
-                _aCardsToMoveSuit[_iCurIndexCardMovingToSuit].moveToSuit(_aSuitPos[iSuitToCheck].x, _aSuitPos[iSuitToCheck].y, fStackOffset);
+                _aCardsToMoveSuit[_iCurIndexCardMovingToSuit].moveToSuit(_aSuitPos[iSuitToCheck].x, _aSuitPos[iSuitToCheck].y, -fStackOffset);
                 
             }
             
@@ -555,6 +555,7 @@ namespace spider {
                     gameOver();
                 }else{
                     _bBlock = false;
+                    _checkScaleAllColumn();
                 }
             }
         }
@@ -665,8 +666,8 @@ namespace spider {
                 
                 for(int r=iPosEndSameColor; r>=0; r--){
                     
-                    if((_aGridMatrix[r, c].oCard.getRank() == iSuitToFind) 
-                       &&  (_aGridMatrix[r, c].oCard.getSuit() == iSuit)  && _aGridMatrix[r, c].status == 2){
+                    if(_aGridMatrix[r, c].status == 2 && (_aGridMatrix[r, c].oCard.getRank() == iSuitToFind) 
+                       &&  (_aGridMatrix[r, c].oCard.getSuit() == iSuit)){
                         
                         iSuitToFind++;
                         
@@ -696,6 +697,7 @@ namespace spider {
                     float fStackOffset = (_iFullSuitCounter * 13 * 0.01f) + (_iCurIndexCardMovingToSuit * 0.01f);
                     
                     _aCardsToMoveSuit[_iCurIndexCardMovingToSuit].moveToSuit(_aSuitPos[iSuitToCheck].x, _aSuitPos[iSuitToCheck].y, -fStackOffset );
+                    break;
                     
                 }
             }
