@@ -756,7 +756,7 @@ public class CGame : MonoBehaviour {
             }
 
             for (int j=0; j<aLastCard.Count; j++) {
-                if(_aCurRank[i] == aLastCard[j].getRank() && szColor!= aLastCard[j].getColor()){
+                if(_aCurRank[i] == aLastCard[j].getRank() && i == aLastCard[j].getSuit()){
                     return;
                 }
             }
