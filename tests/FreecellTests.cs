@@ -4,42 +4,61 @@ using Xunit;
 
 public class FreecellTests
 {
-    // seed 4: six moves that fill the four free cells and leave no move
-    static readonly string[] NO_MOVE_LEFT = { "freecell", "drag 5.49 4.51 7.49 4.26", "drag 9.49 4.76 8.49 4.51", "drag 9.49 5.01 3.04 6.01",
-        "drag 9.49 5.26 3.04 4.65", "drag 5.49 4.76 3.04 3.30", "drag 6.49 4.51 3.04 1.93" };
+    // seed 4: seven moves that put the aces of hearts and diamonds up, fill the four free cells and leave no move,
+    // though the 2 of spades ends the second column
+    static readonly string[] NO_MOVE_LEFT = { "freecell", "drag 11.49 4.51 12.94 5.76", "drag 4.49 4.26 3.04 5.76", "drag 4.49 4.51 3.04 4.40",
+        "drag 8.49 4.51 3.04 3.05", "drag 8.49 4.76 12.94 3.05", "drag 11.49 4.76 3.04 1.68", "drag 11.49 5.01 5.49 4.01" };
+
+    // seed 3: moves that leave the seventh column empty and the 9 of clubs alone in the sixth
+    const string SEED_3_LONE_CARD =
+        "9.49 4.51 12.94 4.40;10.49 4.51 3.04 5.76;10.49 4.76 7.49 4.01;10.49 5.01 5.49 4.01;10.49 5.26 12.94 3.05;" +
+        "10.49 5.51 3.04 4.40;10.49 5.76 9.49 4.51;3.04 5.76 10.49 5.76;3.04 4.40 10.49 5.51;11.49 4.51 9.49 4.26;" +
+        "11.49 4.76 3.04 5.76;8.49 4.51 11.49 4.76;3.04 5.76 11.49 4.51;8.49 4.76 4.49 4.01;7.49 4.01 3.04 5.76;" +
+        "7.49 4.26 8.49 4.76;3.04 5.76 8.49 4.51;5.49 4.01 7.49 4.26;5.49 4.26 3.04 5.76;5.49 4.51 12.94 3.05;" +
+        "9.49 4.26 12.94 3.05;4.49 4.01 11.49 4.26;4.49 4.26 3.04 4.40;4.49 4.51 3.04 3.05;4.49 4.76 5.49 4.51;" +
+        "3.04 3.05 4.49 4.76;6.49 4.26 5.49 4.26;6.49 4.51 3.04 3.05;6.49 4.76 7.49 4.01;3.04 4.40 6.49 4.76;" +
+        "3.04 3.05 6.49 4.51;8.49 4.51 3.04 4.40;8.49 4.76 3.04 3.05;8.49 5.01 7.49 3.76;3.04 3.05 7.49 3.51;" +
+        "3.04 4.40 7.49 3.26;5.49 4.26 3.04 4.40;5.49 4.51 8.49 5.01;3.04 4.40 8.49 4.76;5.49 4.76 3.04 4.40;" +
+        "5.49 5.01 12.94 3.05;4.49 4.76 3.04 3.05;4.49 5.01 12.94 3.05;4.49 5.26 8.49 4.51;4.49 5.51 3.04 1.68;" +
+        "4.49 5.76 12.94 5.76;7.49 3.26 12.94 5.76;10.49 5.51 4.49 5.76;10.49 5.76 8.49 4.26;4.49 5.76 8.49 4.01;" +
+        "9.49 4.51 4.49 5.76;9.49 4.76 10.49 5.76;3.04 3.05 10.49 5.51;9.49 5.01 3.04 3.05;9.49 5.26 12.94 4.40;" +
+        "7.49 3.51 12.94 4.40;4.49 5.76 12.94 4.40;3.04 1.68 12.94 4.40;9.49 5.51 4.49 5.76;9.49 5.76 6.49 4.26;" +
+        "3.04 5.76 6.49 4.01;10.49 5.51 9.49 5.76;10.49 5.76 4.49 5.51;9.49 5.76 4.49 5.26;11.49 4.26 9.49 5.76";
 
     static bool at(CScene.CEntry e, float fX, float fY) { return CScene.near(e.fX, fX) && CScene.near(e.fY, fY); }
 
     [Fact]
     public void game_dealsFaceUp_usesAFreeCell_movesAndScores()
     {
-        // seed 1: card_27 (2 of clubs) ends the first column, card_13 (ace of spades) the fourth
+        // seed 1: card_40 (2 of clubs) ends the first column, over card_14 (2 of spades) and card_39 (ace of clubs)
         CScene oScene = CScene.play(1, "freecell");
         Assert.Equal(52, oScene.faceUp().Count);
         Assert.Equal(new[] { 7, 7, 7, 7, 6, 6, 6, 6 }, Enumerable.Range(0, 8).Select(i => oScene.cards().Count(e => CScene.near(e.fX, 4.49f + i))));
 
-        oScene = CScene.run("drag 4.49 4.06 3.04 5.56", "drag 7.49 4.06 12.94 4.2", "drag 11.49 4.31 10.49 4.06");
+        oScene = CScene.run("drag 4.49 4.26 3.04 5.76", "drag 4.49 4.51 3.04 4.40", "drag 4.49 4.76 12.94 1.68", "drag 11.49 4.51 10.49 4.26");
         Assert.True(at(oScene.get("card_40"), 3.04f, 5.56f));
-        Assert.True(at(oScene.get("card_13"), 12.94f, 4.2f));
+        Assert.True(at(oScene.get("card_39"), 12.94f, 1.48f));
         Assert.True(at(oScene.get("card_34"), 10.49f, 4.06f));
-        Assert.Equal("3", oScene.text("moves"));
-        Assert.Equal("SCORE 497", oScene.text("score"));
+        Assert.Equal("4", oScene.text("moves"));
+        Assert.Equal("SCORE 496", oScene.text("score"));
 
-        // the 5 of hearts to a free cell and back onto the 6 of spades; the 2 of clubs onto the 7 of hearts goes back
-        oScene = CScene.run("drag 7.49 4.31 3.04 4.2", "drag 3.04 4.2 9.49 4.06", "drag 3.04 5.56 6.49 3.81");
-        Assert.True(at(oScene.get("card_4"), 9.49f, 4.06f));
-        Assert.True(at(oScene.get("card_40"), 3.04f, 5.56f));
-        Assert.Equal("5", oScene.text("moves"));
+        // the 5 of spades to a free cell and back onto the 6 of hearts; the 2 of spades onto the 6 of spades goes back
+        oScene = CScene.run("drag 11.49 4.51 3.04 3.05", "drag 3.04 3.05 6.49 4.26", "drag 3.04 4.40 9.49 4.51");
+        Assert.True(at(oScene.get("card_17"), 6.49f, 3.81f));
+        Assert.True(at(oScene.get("card_14"), 3.04f, 4.2f));
+        Assert.Equal("6", oScene.text("moves"));
     }
 
     [Fact]
     public void theFoundationsTakeTheirSuitFromTheAce()
     {
-        // seed 1, the 2 of clubs put in a free cell: the 2 of spades before its ace, the ace of spades on the hearts' place
-        CScene oScene = CScene.play(1, "freecell", "drag 4.49 4.06 3.04 5.56", "drag 4.49 4.31 12.94 4.2", "drag 7.49 4.06 12.94 5.56");
+        // seed 1, the 2 of clubs put in a free cell: the 2 of spades before its ace; it goes to a free cell too, and the
+        // ace of clubs on the hearts' place
+        CScene oScene = CScene.play(1, "freecell", "drag 4.49 4.26 3.04 5.76", "drag 4.49 4.51 12.94 4.40", "drag 4.49 4.51 3.04 4.40",
+            "drag 4.49 4.76 12.94 5.76");
         Assert.Empty(oScene.cards().Where(e => e.fX > 12));
-        oScene = CScene.run("drag 7.49 4.06 12.94 4.2", "drag 4.49 4.31 12.94 4.2");
-        Assert.Equal(new[] { "card_14", "card_13" }, oScene.at(12.94f, 4.2f).Select(e => e.szName));
+        oScene = CScene.run("drag 4.49 4.76 12.94 1.68", "drag 3.04 5.76 12.94 1.68");
+        Assert.Equal(new[] { "card_40", "card_39" }, oScene.at(12.94f, 1.48f).Select(e => e.szName));
     }
 
     [Fact]
@@ -48,32 +67,28 @@ public class FreecellTests
         CScene oScene = CScene.play(4, NO_MOVE_LEFT);
         Assert.Equal("NO MORE MOVES AVAILABLE", oScene.text("message"));
         Assert.Equal(4, oScene.cards().Count(e => CScene.near(e.fX, 3.04f)));
-        oScene = CScene.run("drag 8.49 4.51 3.04 6.01");
-        Assert.True(at(oScene.get("card_35"), 8.49f, 4.06f));
-        Assert.Equal("6", oScene.text("moves"));
+        oScene = CScene.run("drag 11.49 5.26 3.04 5.76");
+        Assert.True(at(oScene.get("card_35"), 11.49f, 5.06f));
+        Assert.Equal("7", oScene.text("moves"));
     }
 
     [Fact]
     public void aRunLongerThanTheFreeCellsAllowIsRefusedWithTheHint()
     {
-        // with the free cells full one card moves at a time: the jack of spades with the 10 of diamonds is refused
-        CScene oScene = CScene.play(4, NO_MOVE_LEFT.Concat(new[] { "drag 8.49 4.76 4.49 3.81" }).ToArray());
+        // with the free cells full one card moves at a time: the 3 of diamonds with the 2 of spades is refused
+        CScene oScene = CScene.play(4, NO_MOVE_LEFT.Concat(new[] { "drag 5.49 4.61 7.49 4.36" }).ToArray());
         Assert.Equal("YOU CAN MOVE ONLY 1 CARDS AT ONCE", oScene.text("message"));
-        Assert.True(at(oScene.get("card_23"), 8.49f, 4.31f));
-        Assert.Equal("6", oScene.text("moves"));
+        Assert.True(at(oScene.get("card_28"), 5.49f, 4.06f));
+        Assert.Equal("7", oScene.text("moves"));
     }
 
     [Fact]
     public void aLoneCardMovedPastAnEmptyColumnLandsOnItsTarget()
     {
-        // seed 3: after these moves the seventh column is empty and the 2 of spades stands alone in the sixth
-        CScene oScene = CScene.play(3, "freecell", "drag 9.49 4.76 12.94 4.65", "drag 9.49 5.01 5.49 4.26", "drag 9.49 5.26 3.04 6.01",
-            "drag 9.49 5.51 11.49 4.51", "drag 8.49 4.76 3.04 4.65", "drag 9.49 6.01 8.49 4.76", "drag 10.49 4.76 3.04 3.30",
-            "drag 10.49 5.01 7.49 4.26", "drag 10.49 5.26 8.49 4.26", "drag 10.49 5.51 12.94 3.30", "drag 10.49 5.76 3.04 1.93",
-            "drag 10.49 6.01 5.49 4.01", "drag 11.49 4.51 9.49 6.01");
+        CScene oScene = CScene.play(3, new[] { "freecell" }.Concat(CScene.moves(SEED_3_LONE_CARD)).ToArray());
         Assert.Empty(oScene.cards().Where(e => CScene.near(e.fX, 10.49f)));
-        oScene = CScene.run("drag 9.49 6.01 11.49 4.51");
-        Assert.True(at(oScene.get("card_14"), 11.49f, 4.06f));
+        oScene = CScene.run("drag 9.49 5.76 11.49 4.26");
+        Assert.True(at(oScene.get("card_47"), 11.49f, 4.06f));
         Assert.Empty(oScene.cards().Where(e => CScene.near(e.fX, 10.49f) || CScene.near(e.fX, 9.49f)));
     }
 

@@ -47,9 +47,9 @@ public class SpiderTests
     [Fact]
     public void aRowIsNotDealtWhileAColumnIsEmpty()
     {
-        CScene oScene = CScene.play(6, "spider 0", "drag 8.67 5.53 6.23 5.30", "drag 8.67 5.63 9.48 5.30", "drag 8.67 5.73 9.48 5.07",
-            "drag 8.67 5.83 9.48 4.84", "drag 9.48 5.53 8.67 5.70", "drag 4.61 5.43 7.86 5.30", "drag 8.67 5.93 4.61 5.30");
-        Assert.Empty(oScene.cards().Where(e => CScene.near(e.fX, 8.67f)));
+        CScene oScene = CScene.play(6, new[] { "spider 0" }.Concat(CScene.moves(
+            "2.99 5.28 6.23 5.15;4.61 5.28 2.99 5.15;4.61 5.38 2.99 4.92;4.61 5.48 9.48 5.15;5.42 5.28 10.29 5.15;7.86 5.38 4.61 5.35;4.61 5.75 7.86 5.41;7.86 5.64 5.42 5.31;4.61 5.68 7.86 5.35;6.23 5.54 4.61 5.71;7.86 5.75 9.48 5.08;4.61 5.95 7.05 5.31")).ToArray());
+        Assert.Empty(oScene.cards().Where(e => CScene.near(e.fX, 4.61f)));
         oScene = CScene.run("click 12.12 1.54");
         Assert.Equal("YOU CAN'T DEAL WHILE A COLUMN IS EMPTY", oScene.text("message"));
         Assert.Equal(50, oScene.cards().Count(e => e.fX > 12 && e.fY < 2));
@@ -58,25 +58,27 @@ public class SpiderTests
     [Fact]
     public void aRunOfMixedSuitsCantBePicked()
     {
-        // seed 1, four suits: the 8 of hearts onto the 9 of clubs, then the 9 (with the 8) towards the 10 of diamonds
-        CScene oScene = CScene.play(1, "spider 2", "drag 7.86 5.53 7.05 5.30", "drag 7.05 5.53 3.80 5.20");
-        Assert.Equal(new[] { 5.08f, 4.85f }, oScene.faceUp().Where(e => CScene.near(e.fX, 7.05f)).Select(e => e.fY).OrderByDescending(y => y));
-        Assert.Single(oScene.faceUp().Where(e => CScene.near(e.fX, 3.80f)));
+        // seed 2, four suits: the 10 of diamonds onto the jack of clubs, then the jack (with the 10) towards the queen of hearts
+        CScene oScene = CScene.play(2, "spider 2", "drag 6.23 5.38 7.86 5.15", "drag 7.86 5.54 4.61 5.21");
+        Assert.Equal(new[] { 5.08f, 4.85f }, oScene.faceUp().Where(e => CScene.near(e.fX, 7.86f)).Select(e => e.fY).OrderByDescending(y => y));
+        Assert.Single(oScene.faceUp().Where(e => CScene.near(e.fX, 4.61f)));
         Assert.Equal("1", oScene.text("moves"));
     }
 
     [Fact]
     public void aCompletedRunGoesToAFoundationWithItsBonus()
     {
-        CScene oScene = CScene.play(15, "spider 0", "drag 10.29 5.53 7.86 5.30", "drag 7.86 5.53 8.67 5.30", "drag 9.48 5.53 2.99 5.20",
-            "drag 2.99 5.43 10.29 5.40", "drag 6.23 5.53 10.29 4.94", "drag 9.48 5.63 6.23 5.40", "drag 9.48 5.73 2.99 5.30",
-            "drag 8.67 5.53 9.48 5.60", "drag 9.48 5.83 5.42 5.20", "drag 6.23 5.63 8.67 5.40", "drag 2.99 5.53 10.29 4.71",
-            "drag 10.29 5.63 2.99 5.40", "drag 2.99 5.63 5.42 4.28", "drag 8.67 5.63 2.99 5.50", "drag 10.29 5.73 7.05 5.30");
+        CScene oScene = CScene.play(15, new[] { "spider 0" }.Concat(CScene.moves(
+            "2.99 5.28 10.29 5.15;2.99 5.38 9.48 5.15;3.80 5.28 6.23 5.15;9.48 5.54 6.23 5.08;9.48 5.48 10.29 4.92;" +
+            "9.48 5.58 6.23 4.46;7.05 5.38 9.48 5.45;7.05 5.48 8.67 5.15;7.05 5.58 3.80 5.15;2.99 5.48 7.05 5.45;" +
+            "2.99 5.58 10.29 4.69;2.99 5.68 3.80 4.92;7.05 5.85 8.67 5.08;9.48 5.85 4.61 5.22;10.29 5.54 7.05 5.71;" +
+            "6.23 5.54 10.29 5.41;10.29 5.64 8.67 4.62;10.29 5.58 3.80 4.69;10.29 5.68 7.05 4.63;2.99 5.78 7.05 4.40;" +
+            "4.61 5.45 2.99 5.95;4.61 5.38 7.05 4.17;4.61 5.48 3.80 4.46")).ToArray());
         Assert.Empty(oScene.at(13.02f, 5.48f));
-        oScene = CScene.run("drag 7.86 5.63 5.42 2.67");
+        oScene = CScene.run("drag 7.05 5.95 3.80 4.39");
         Assert.Equal(13, oScene.at(13.02f, 5.48f).Count);
-        Assert.Equal("SCORE 584", oScene.text("score"));
-        Assert.Equal("16", oScene.text("moves"));
+        Assert.Equal("SCORE 576", oScene.text("score"));
+        Assert.Equal("24", oScene.text("moves"));
     }
 
     [Fact]

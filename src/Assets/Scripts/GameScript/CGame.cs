@@ -173,8 +173,7 @@ public class CGame : MonoBehaviour {
 		}
 		List<CardInfo> li = new List<CardInfo>();
 		while (lTempCardInfo.Count > 0) {
-			float fRand = UnityEngine.Random.Range(0f, 1f) * (lTempCardInfo.Count - 1);
-	        int randIndex = (int)Math.Round(fRand);
+	        int randIndex = UnityEngine.Random.Range(0, lTempCardInfo.Count);
 	        li.Add(lTempCardInfo[randIndex]);
 	        lTempCardInfo.RemoveAt(randIndex);
 	    }

@@ -215,8 +215,7 @@ namespace spider {
             List<CardInfo> aCardShuffle = new List<CardInfo>();
 
             while(aTmp.Count > 0){
-                float fRan = UnityEngine.Random.Range(0.0f, 1.0f) * (aTmp.Count - 1);
-                int iRan = (int)Math.Round(fRan);
+                int iRan = UnityEngine.Random.Range(0, aTmp.Count);
                 aCardShuffle.Add(aTmp[iRan]);
                 aTmp.RemoveAt( iRan );
             }

@@ -134,12 +134,10 @@ public class CGame : MonoBehaviour {
             }
 
             List<CardInfo> aNewDeck = new List<CardInfo>();
-            float rand;
             int iIntRand;
 
             while(aOriginal.Count > 0) {
-                rand = Random.Range(0.0f, 1.0f) * (aOriginal.Count - 1);
-                iIntRand = (int)System.Math.Round(rand);
+                iIntRand = Random.Range(0, aOriginal.Count);
                 aNewDeck.Add(aOriginal[iIntRand]);
                 aOriginal.RemoveAt(iIntRand);
             }
