@@ -81,6 +81,32 @@ public class SpiderTests
         Assert.Equal("24", oScene.text("moves"));
     }
 
+    // seed 4: moves that build the king to the 2 in the third and the ninth columns before the second row, which
+    // deals an ace onto each
+    const string SEED_4_TWO_RUNS_BEFORE_A_ROW =
+        "10.29 5.38 4.61 5.05;9.48 5.38 4.61 4.82;2.99 5.28 7.86 5.15;5.42 5.28 2.99 5.15;2.99 5.54 5.42 5.31;" +
+        "7.86 5.54 5.42 4.85;8.67 5.38 6.23 5.15;9.48 5.48 2.99 5.25;9.48 5.58 2.99 5.02;9.48 5.68 8.67 5.25;" +
+        "2.99 5.42 9.48 5.71;10.29 5.48 2.99 5.25;10.29 5.58 4.61 4.59;8.67 5.64 4.61 4.52;10.29 5.68 3.80 5.05;" +
+        "9.48 5.71 7.86 5.41;click 12.12 1.54;4.61 3.90 6.23 4.69;5.42 4.23 9.48 5.32;10.29 5.55 7.86 4.56;" +
+        "10.29 5.78 3.80 4.59;5.42 5.54 10.29 5.95;5.42 5.48 4.61 3.90;10.29 5.95 4.61 3.83;2.99 5.02 6.23 4.46;" +
+        "2.99 5.64 10.29 5.95;2.99 5.58 6.23 4.23;2.99 5.68 6.23 4.00;2.99 5.78 3.80 4.36;5.42 5.58 2.99 5.78;" +
+        "6.23 5.08 3.80 4.29;5.42 5.68 6.23 4.92;5.42 5.78 7.86 4.33;3.80 4.98 5.42 5.95;3.80 5.45 6.23 4.85;" +
+        "3.80 5.38 2.99 5.55;7.05 5.15 5.42 3.94;7.05 5.38 3.80 5.25;7.05 5.48 9.48 5.09;2.99 5.95 9.48 5.02;" +
+        "3.80 5.64 2.99 5.95;7.05 5.58 10.29 5.32;6.23 5.54 7.05 5.61;5.42 4.79 2.99 5.48;5.42 5.48 9.48 4.56;" +
+        "2.99 4.63 3.80 5.35;2.99 5.48 9.48 3.88";
+
+    [Fact]
+    public void aRowThatCompletesTwoRunsSendsBothToTheFoundation()
+    {
+        CScene oScene = CScene.play(4, new[] { "spider 0" }.Concat(CScene.moves(SEED_4_TWO_RUNS_BEFORE_A_ROW)).ToArray());
+        Assert.Empty(oScene.at(13.02f, 5.48f));
+        oScene = CScene.run("click 12.34 1.54");
+        Assert.Equal(26, oScene.at(13.02f, 5.48f).Count);
+        Assert.Equal(5, oScene.cards().Count(e => CScene.near(e.fX, 4.61f)));
+        Assert.Empty(oScene.cards().Where(e => CScene.near(e.fX, 9.48f)));
+        Assert.Equal("SCORE 654", oScene.text("score"));
+    }
+
     [Fact]
     public void aCardGivenAnotherIdentityShowsItsFaceAndColour()
     {
