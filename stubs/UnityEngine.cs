@@ -51,7 +51,6 @@ namespace UnityEngine
     {
         static System.Random s_oRandom = new System.Random();
         public static void InitState(int iSeed) { s_oRandom = new System.Random(iSeed); }
-        public static float Range(float fMin, float fMax) { return fMin + (float)s_oRandom.NextDouble() * (fMax - fMin); }
         public static int Range(int iMin, int iMax) { return s_oRandom.Next(iMin, iMax); }
     }
 
